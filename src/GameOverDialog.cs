@@ -1,0 +1,125 @@
+using UnityEngine;
+
+public class GameOverDialog : MonoBehaviour {
+
+	public DialogButton HomeButton, RestartButton, NextButton;
+	public TextMesh cash,time,total_cash;
+	GameObject caption_failed,caption_levelcomplete;
+
+	GameObject timeupObject;
+	/// <summary>
+	/// timeupObject is null until Start runs, so the first enable, before Start, skips the button
+	/// reset.
+	/// </summary>
+	void OnEnable()
+	{
+		if(timeupObject != null)
+			AnimateButtons();
+	}
+	// Use this for initialization
+	void Start () 
+	{
+		HomeButton = transform.FindChild("MenuButton").GetComponent<DialogButton>();
+		RestartButton = transform.FindChild("RestartButton").GetComponent<DialogButton>();
+		NextButton = transform.FindChild("NextButton").GetComponent<DialogButton>();
+
+		caption_failed = transform.FindChild ("caption_failed").gameObject;
+		caption_levelcomplete = transform.FindChild ("caption_levelcomplete").gameObject;
+		timeupObject=GameObject.Find("timeupObject");
+		// Found by name while still active, since GameObject.Find cannot locate inactive objects.
+		timeupObject.SetActive(false);
+	}
+
+	public  void Disable()
+	{
+		if (HomeButton)
+		{
+			HomeButton.SetActive(false);
+		}
+		if (RestartButton)
+		{
+			RestartButton.SetActive(false);
+		}
+		if (NextButton)
+		{
+			NextButton.SetActive(false);
+		}
+	}
+	
+	public void Enable()
+	{
+		if (HomeButton)
+		{
+			HomeButton.SetActive(true);
+		}
+		if (RestartButton)
+		{
+			RestartButton.SetActive(true);
+		}
+		if (NextButton)
+		{
+			NextButton.SetActive(true);
+		}
+	}
+	
+	public void SetActive(bool isActive)
+	{
+		gameObject.SetActive(isActive);
+	}
+	
+	public void ShowLevelSuccess()
+	{
+		
+		caption_failed.SetActive (false);
+		caption_levelcomplete.SetActive (true);
+		gameObject.SetActive(true);
+		NextButton.gameObject.SetActive(true);
+		
+		
+		Debug.Log("Level Success: " + GameConstants.levelNo+"   "+GameConstants.totalLevels);
+		// levelNo is zero-based, so the last level is totalLevels - 1 and gets no Next button.
+		if(GameConstants.levelNo>=GameConstants.totalLevels-1){
+			NextButton.gameObject.SetActive(false);
+		}
+	}
+	
+	public void ShowLevelFailed(int state,GameObject targetObject)
+	{
+
+		// State 1 plays the time-up animation without showing the dialog or pausing time; other
+		// states pause the game with timeScale zero.
+		if(state==1){
+			timeupObject.SetActive(true);
+			Vector3 temp= timeupObject.transform.localScale;
+			timeupObject.transform.eulerAngles=Vector3.zero;
+			iTween.PunchScale(timeupObject,iTween.Hash("x",temp.x,"y",temp.y,"z",1,"time",1f));
+			iTween.ScaleTo(timeupObject,iTween.Hash("x",0,"y",0,"z",1,"time",0.6f,"delay",2,"easetype",iTween.EaseType.easeInBack));
+		}
+		else{
+		caption_failed.SetActive (true);
+		caption_levelcomplete.SetActive (false);
+		SetActive(true);
+		Time.timeScale = 0.0f;
+		}
+
+		NextButton.gameObject.SetActive(false);
+		// With Next hidden, Restart moves into its spot.
+		RestartButton.transform.position = NextButton.transform.position;
+		
+	}
+	public void timeoncomplete(){
+		Debug.Log("OnComplete");
+		caption_failed.SetActive (true);
+		caption_levelcomplete.SetActive (false);
+		transform.gameObject.SetActive(true);
+			}
+	void AnimateButtons()
+	{		
+		
+		// Zero scale hides the buttons; they stay invisible until something scales them back up.
+		HomeButton.transform.localScale = new Vector3(0.0f,0.0f,1);
+		RestartButton.transform.localScale = new Vector3(0.0f,0.0f,1);
+		NextButton.transform.localScale = new Vector3(0.0f,0.0f,1);
+	}
+	
+}
