@@ -23,6 +23,10 @@ public class DriveScript : MonoBehaviour
 	public float divider = 10;
 	public bool raceOn = false;
 	public float accelerator;
+	// The HUD's inputs: speedvalue 1 forward, -1 reverse, 0 stop; steerval 1 right, -1 left, 0.
+	public float speedvalue { set { accelerator = value; } }
+	public float steerval { set { steer = value * maxSteer; } }
+	public bool nos;
 	RaycastHit hit ;
 	Ray myRay ;
 	GameObject hudCameraObj ; 

@@ -67,7 +67,7 @@ public class HudCameraScript : MonoBehaviour {
 	public GameObject fwd_btn;
 	public GameObject right_btn;
 	public GameObject left_btn;
-	public BikeControl vControl;
+	public DriveScript vControl;
 	public Timer startTimer;
 	public Timer endTimer;
 	public Timer hornTimer;
@@ -164,6 +164,8 @@ public class HudCameraScript : MonoBehaviour {
 		{
 			lifeAndTimeBar.SetActive(false);
 		}
+
+		startTimer.StartTimer();
 	}
 
 	void Update () 

@@ -154,8 +154,9 @@ public class LevelController : MonoBehaviour {
 
 	public void initTexts()
 	{
-      // Keyed on currentLevel itself, with cases 0 to 14. Any other value leaves texts as it was.
-      switch(currentLevel)
+      // currentLevel is 1-based like the level objects, so levels 1 to 15 take cases 0 to 14. Any
+      // other value leaves texts as it was.
+      switch(currentLevel - 1)
 		{
 
          case 0 :

@@ -3,7 +3,7 @@ using UnityEngine;
 public class LevelManager : MonoBehaviour {
 	public GameObject[] levels;
 	public GameObject gameOverDialouge;
-	public VehicleControl driveScript;
+	public DriveScript driveScript;
 	public Arrow arrowScript;
 	public Veichle_Manager veichleManager;
 	private GameObject currentLevel = null;
@@ -25,6 +25,8 @@ public class LevelManager : MonoBehaviour {
 	void OnEnable(){
 		Debug.Log("enabled called");
 		Level.levelCompletedEvent += levelComplete;
+		LevelObject.Objective_triggered += objectiveTriggerCallBack;
+		LevelObject.Objective_Complete += ObjectiveCompletedCallBack;
 	}
 	
 	void ActivateCurrentLevel(){
@@ -72,6 +74,8 @@ public class LevelManager : MonoBehaviour {
 
 	void OnDisable(){
 		Level.levelCompletedEvent -= levelComplete;
+		LevelObject.Objective_triggered -= objectiveTriggerCallBack;
+		LevelObject.Objective_Complete -= ObjectiveCompletedCallBack;
 	}
 
 	public GameObject getCurrentLevel(){

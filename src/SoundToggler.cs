@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundToggler : MonoBehaviour {
 
-	private SoundController SoundTogglerCSharp;
+	private SoundControllerCSharp SoundTogglerCSharp;
 	private SoundControllerCSharp soundScript;
 	public float fadeTime = 1;
 
