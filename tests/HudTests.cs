@@ -20,7 +20,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TutorialHidesTheBarAndTheClockStands()
+		public void TutorialHidesTheBarStopsTheClockAndCountsEveryHit()
 		{
 			HudCameraScript hud = Hud(0, "Level_0", 0.9f);
 			Frames(10);
@@ -29,6 +29,9 @@ namespace Tests
 			Assert.False(GameObject.Find("life and time"));
 			Assert.Equal(0.9f, hud.timeBarValue);
 			Assert.Equal(200, hud.earning);
+			hud.consumeLife();
+			hud.consumeLife();
+			Assert.Equal(998, hud.lifes);
 		}
 
 		[Fact]
@@ -135,16 +138,6 @@ namespace Tests
 			hud.resumeFunction();
 			hud.consumeLife();
 			Assert.Equal(2, hud.lifes);
-		}
-
-		[Fact]
-		public void EveryHitCountsOnTheTutorial()
-		{
-			HudCameraScript hud = Hud(0, "Level_0");
-			Frames(1);
-			hud.consumeLife();
-			hud.consumeLife();
-			Assert.Equal(998, hud.lifes);
 		}
 
 		[Fact]
