@@ -89,10 +89,10 @@ public static class Program
 		hud.busSoundClip = Clip("engine loop");
 
 		hud.Truck = Make("Truck", null, 0, 0, 0);
+		hud.Truck.SetActive(false);
 		hud.Truck.AddComponent<Rigidbody>().mass = 2000;
 		hud.Truck.AddComponent<AudioSource>().clip = hud.busSoundClip;
 		DriveScript drive = hud.Truck.AddComponent<DriveScript>();
-		drive.enabled = false;
 		hud.vControl = drive;
 		drive.wheels = new Transform[4];
 		drive.visibleWheels = new Transform[4];
@@ -107,8 +107,6 @@ public static class Program
 		drive.powerWheels = new Transform[] { drive.wheels[2], drive.wheels[3] };
 		drive.visibleFrontWheels = new Transform[] { drive.visibleWheels[0], drive.visibleWheels[1] };
 		drive.tailLights = Make("tail lights", hud.Truck, 0, 1, -3);
-		drive.enabled = true;
-		hud.Truck.SetActive(false);
 
 		hud.OutSideCamera = Make("Outside Camera", null, 0, 0, 0);
 		hud.OutSideCamera.AddComponent<Camera>();

@@ -15,11 +15,10 @@ namespace UnityEngine
 		public bool loop, playOnAwake = true;
 		public float pitch = 1, volume = 1, maxDistance = 500;
 		public AudioRolloffMode rolloffMode;
-		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; Debug.Log("AudioSource on " + name + " plays " + ClipName(clip)); }
+		public void Play() { Debug.Log("AudioSource on " + name + " plays " + ClipName(clip)); }
 		public void PlayOneShot(AudioClip oneShot) { Debug.Log("AudioSource on " + name + " plays once " + ClipName(oneShot)); }
-		public void Stop() { isPlaying = false; Debug.Log("AudioSource on " + name + " stops"); }
+		public void Stop() { Debug.Log("AudioSource on " + name + " stops"); }
 
 		static string ClipName(AudioClip c) { return c ? c.name : "(no clip)"; }
 	}
