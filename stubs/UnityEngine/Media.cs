@@ -18,7 +18,7 @@ namespace UnityEngine
 
 		public void Play() { Debug.Log("AudioSource on " + name + " plays " + ClipName(clip)); }
 		public void PlayOneShot(AudioClip oneShot) { Debug.Log("AudioSource on " + name + " plays once " + ClipName(oneShot)); }
-		public void Stop() { Debug.Log("AudioSource on " + name + " stops"); }
+		public void Stop() { Debug.Log("AudioSource on " + name + " stops " + ClipName(clip)); }
 
 		static string ClipName(AudioClip c) { return c ? c.name : "(no clip)"; }
 	}
