@@ -14,9 +14,13 @@ namespace Tests
 			return pick;
 		}
 
-		// Two linked levels; level 2 holds pick point A, then B, the last one.
-		static LevelManager LinkedScene(HudCameraScript hud, out PickPointObjective a, out PickPointObjective b)
+		HudCameraScript hud;
+		PickPointObjective a, b;
+
+		// Two linked levels, the second one saved; it holds pick point A, then B, the last one.
+		LevelManager LinkedScene()
 		{
+			hud = Hud(2);
 			GameObject levels = Make("Levels");
 			GameObject first = Make("Level 1", levels);
 			first.AddComponent<LinkedLevels>();
@@ -28,22 +32,21 @@ namespace Tests
 			a.next = b.gameObject;
 			b.isLastObjective = true;
 			b.gameObject.SetActive(false);
-			return Script<LevelManager>(levels, m =>
+			LevelManager manager = Script<LevelManager>(levels, m =>
 			{
 				m.HUD = hud;
 				m.bike = hud.Truck;
 				m.gameOverDialouge = Make("Game Over Dialog");
 				m.gameOverDialouge.SetActive(false);
 			});
+			Frames(1);
+			return manager;
 		}
 
 		[Fact]
 		public void PickPointsCompleteTheSavedLinkedLevel()
 		{
-			HudCameraScript hud = Hud(2);
-			PickPointObjective a, b;
-			LevelManager manager = LinkedScene(hud, out a, out b);
-			Frames(1);
+			LevelManager manager = LinkedScene();
 			LinkedLevels level = manager.getCurrentLevel().GetComponent<LinkedLevels>();
 			Assert.Equal("Level 2", level.name);
 			Assert.False(manager.levels[0].activeSelf);
@@ -65,10 +68,7 @@ namespace Tests
 		[Fact]
 		public void WrongTagShowsTheNextPointOnlyAndFailureShowsTheDialog()
 		{
-			HudCameraScript hud = Hud(2);
-			PickPointObjective a, b;
-			LevelManager manager = LinkedScene(hud, out a, out b);
-			Frames(1);
+			LevelManager manager = LinkedScene();
 			a.SendMessage("OnTriggerEnter", Box("car", null, 0, 0, 0, "Car").GetComponent<Collider>());
 			Frames(1);
 			Assert.True(a && a.GetComponent<BoxCollider>().enabled && b.gameObject.activeSelf);

@@ -11,7 +11,7 @@ namespace Tests
 		{
 			OrthoCamera("Main Camera", "MainCamera");
 			GameObject menu = Make("Main Menu");
-			return Script<MainMenuScript>(menu, m =>
+			MainMenuScript script = Script<MainMenuScript>(menu, m =>
 			{
 				m.playButton = Button("Play");
 				m.moreappsButton = Button("More Apps", null, -4, -3);
@@ -25,6 +25,8 @@ namespace Tests
 				m.audioSource = menu.AddComponent<AudioSource>();
 				m.audioSource.clip = Clip("click");
 			});
+			Frames(1);
+			return script;
 		}
 
 		// What the store would answer after a purchase; the stand-in never does.
@@ -38,7 +40,6 @@ namespace Tests
 		public void StartShowsAdsAndPlayLoadsTheFirstLevel()
 		{
 			MainMenuScript menu = Menu();
-			Frames(1);
 			Assert.Contains("would create the banner ad unit banner at Bottom", Log);
 			Assert.Contains("would load the start interstitial", Log);
 			Assert.Contains("would log the screen \"Main Menu\"", Log);
@@ -56,7 +57,6 @@ namespace Tests
 		public void BillingIsAskedUntilTheRemoveAdsPurchase()
 		{
 			MainMenuScript menu = Menu();
-			Frames(1);
 			Click(menu.removeAds);
 			Click(menu.restore);
 			Assert.Contains("would ask the store to buy sbike3d_remove_ads", Log);
@@ -75,7 +75,6 @@ namespace Tests
 			Application.LoadLevel("Main Menu");
 			Frames(1);
 			menu = Menu();
-			Frames(1);
 			Assert.Equal(1, Count(Log, "would show the banner"));
 			Assert.False(menu.removeAds.activeSelf);
 		}
@@ -84,7 +83,6 @@ namespace Tests
 		public void ButtonsAndTheExitDialog()
 		{
 			MainMenuScript menu = Menu();
-			Frames(1);
 			Click(menu.moreappsButton);
 			Click(menu.feedbackButton);
 			Assert.Contains("would open the publisher's page", Log);
