@@ -61,6 +61,14 @@ namespace Tests
 			Mouse(race, false);
 			Frames(30);
 			Assert.Equal(Vector3.one, race.transform.localScale);
+			Application.platform = RuntimePlatform.Android;
+			Fingers(TouchPhase.Began, brake);
+			Fingers(TouchPhase.Stationary, brake);
+			Frames(30);
+			Assert.Equal(new Vector3(1.1f, 1.1f, 1), brake.transform.localScale);
+			Fingers(TouchPhase.Ended, brake);
+			Frames(30);
+			Assert.Equal(1, brake.transform.localScale.x, 1);
 		}
 
 		[Fact]

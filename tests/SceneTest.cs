@@ -83,6 +83,15 @@ namespace Tests
 			Mouse(target, false);
 		}
 
+		// One finger on each target, all in the given phase, for one frame.
+		protected static void Fingers(TouchPhase phase, params GameObject[] targets)
+		{
+			Touch[] touches = new Touch[targets.Length];
+			for (int i = 0; i < targets.Length; i++) touches[i] = new Touch { fingerId = i, position = ScreenAt(targets[i]), phase = phase };
+			Input.SetTouches(touches);
+			Engine.Step(0.02f);
+		}
+
 		protected static void Frames(int count, float deltaTime = 0.02f)
 		{
 			for (int i = 0; i < count; i++) Engine.Step(deltaTime);
