@@ -106,6 +106,7 @@ namespace Tests
 			Assert.True(animation.IsPlaying("DriveRight"));
 			bike.animateReverse();
 			bike.animateSteer(-10, 20);
+			bike.animateSteer(10, 20);
 			Assert.True(animation.IsPlaying("reverse"));
 			bike.animateIdel();
 			Assert.True(animation.IsPlaying("Idel"));
@@ -141,6 +142,7 @@ namespace Tests
 			unsupported.isSupported = false;
 			GrayscaleEffect gray = Script<GrayscaleEffect>(camera.gameObject, g => g.shader = unsupported);
 			GrayscaleEffect none = Script<GrayscaleEffect>(camera.gameObject);
+			Frames(1);
 			SystemInfo.supportsImageEffects = false;
 			GrayscaleEffect noEffects = Script<GrayscaleEffect>(OrthoCamera("Other").gameObject, g => g.shader = new Shader());
 			Frames(1);

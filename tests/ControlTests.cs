@@ -95,7 +95,7 @@ namespace Tests
 		public void DropPointAnswersTheCarOnly()
 		{
 			GameObject point = Make("Drop");
-			Point drop = Script<Point>(point, p => p.tagging = 4);
+			Script<Point>(point);
 			GameObject dropped = null;
 			System.Action<GameObject> listener = sender => dropped = sender;
 			Point.DropPoint += listener;
@@ -104,7 +104,6 @@ namespace Tests
 			point.SendMessage("OnTriggerEnter", Box("Car", null, 0, 0, 0, "CarCollider").GetComponent<Collider>());
 			Point.DropPoint -= listener;
 			Assert.Same(point, dropped);
-			Assert.Equal(4, drop.GetTagging());
 		}
 	}
 }

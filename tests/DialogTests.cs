@@ -81,13 +81,13 @@ namespace Tests
 			Make("text_objective").AddComponent<TextMesh>();
 			ObjectiveDialog objectiveDialog = Script<ObjectiveDialog>(objective);
 			Frames(1);
-			Assert.Equal("RestartButton", pauseDialog.RestartButton.name);
+			Assert.Equal("ResumeButton HomeButton RestartButton", pauseDialog.ResumeButton.name + " " + pauseDialog.HomeButton.name + " " + pauseDialog.RestartButton.name);
 			pauseDialog.SetActive(false);
 			Assert.False(pause.activeSelf);
 			rateDialog.Disable();
 			Assert.False(rateDialog.RateUsButton.gameObject.activeSelf || rateDialog.RateLaterButton.gameObject.activeSelf);
 			rateDialog.Enable();
-			Assert.True(rateDialog.RateLaterButton.gameObject.activeSelf);
+			Assert.True(rateDialog.RateUsButton.gameObject.activeSelf && rateDialog.RateLaterButton.gameObject.activeSelf);
 			rateDialog.SetActive(false);
 			Assert.False(rate.activeSelf);
 			Assert.Equal("CrossButton", objectiveDialog.CrossButton.name);

@@ -35,17 +35,18 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PhoneDrivesFromTheHudInputsAndTheWheelsFollow()
+		public void PhoneDrivesThroughTheHudTouchesAndTheWheelsFollow()
 		{
 			Application.platform = RuntimePlatform.Android;
-			DriveScript truck = Truck();
-			truck.engineStart = 1;
+			HudCameraScript hud = Hud(1);
+			DriveScript truck = hud.vControl;
+			truck.engineStart = 0.5f;
 			Box("ground", null, 0, -2, 50, "gasStation");
-			truck.speedvalue = -1;
-			truck.steerval = 1;
-			Wheel(truck, 1).rpm = 100;
 			Frames(1);
-			Assert.Equal(-10, Wheel(truck, 3).motorTorque);
+			hud.enableStartObjects(true);
+			Wheel(truck, 1).rpm = 100;
+			Fingers(TouchPhase.Began, hud.reverse_btn, hud.right_btn);
+			Assert.Equal(-5, Wheel(truck, 3).motorTorque);
 			Assert.Equal(25, Wheel(truck, 1).steerAngle);
 			Assert.Equal(12, truck.visibleWheels[2].localRotation.eulerAngles.x, 2);
 			Assert.Contains("RayCast Hit gasStation", Log);

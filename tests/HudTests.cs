@@ -88,6 +88,12 @@ namespace Tests
 			Assert.True(hud.Truck.audio.pitch < 1.01f);
 			Mouse(hud.reverse_btn, true);
 			Assert.Equal(-1, truck.accelerator);
+			Mouse(hud.reverse_btn, false);
+			Assert.Equal(0, truck.accelerator);
+			Mouse(hud.fwd_btn, true);
+			Mouse(hud.breakButton, true);
+			Assert.Equal(0, truck.accelerator);
+			Mouse(hud.breakButton, false);
 			Mouse(hud.right_btn, true);
 			Assert.Equal(truck.maxSteer, truck.steer);
 			Mouse(hud.right_btn, false);
@@ -110,14 +116,11 @@ namespace Tests
 			HudCameraScript hud = Hud(1);
 			Frames(1);
 			hud.hudObj.SetActive(true);
-			Input.SetTouches(new Touch { position = ScreenAt(hud.left_btn), phase = TouchPhase.Began });
-			Frames(1);
+			Fingers(TouchPhase.Began, hud.left_btn);
 			Assert.Equal(-hud.vControl.maxSteer, hud.vControl.steer);
-			Input.SetTouches(new Touch { position = ScreenAt(hud.left_btn), phase = TouchPhase.Ended });
-			Frames(1);
+			Fingers(TouchPhase.Ended, hud.left_btn);
 			Assert.Equal(0, hud.vControl.steer);
-			Input.SetTouches(new Touch { position = ScreenAt(hud.pauseButton), phase = TouchPhase.Began });
-			Frames(1);
+			Fingers(TouchPhase.Began, hud.pauseButton);
 			Assert.True(hud.isPause && hud.pauseMenu.activeSelf);
 		}
 
@@ -173,8 +176,10 @@ namespace Tests
 			Assert.Contains("Truck stops", Log);
 			hud.playBreakSound();
 			hud.playBreakSound();
+			Frames(90);
+			hud.playBreakSound();
 			Assert.Equal(1, Count(Log, "plays once brake"));
-			Frames(102);
+			Frames(12);
 			hud.playBreakSound();
 			Assert.Equal(2, Count(Log, "plays once brake"));
 

@@ -91,7 +91,7 @@ namespace Tests
 			{
 				GameObject l = Make("Level " + i, levels);
 				Make("Fuel Depot", l, 0, 0, 50);
-				Make("StartPosition", l, i, 0, 7);
+				Make("StartPosition", l, i, 0, 7).transform.Rotate(0, 90, 0);
 				Make("Fuel Station", l, 0, 0, 90);
 				Make("Closed Road", l).SetActive(false);
 			}
@@ -105,6 +105,7 @@ namespace Tests
 			Frames(1);
 			Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(new[] { 0, 1, 2 }, i => controller.levels[i].activeSelf));
 			Assert.Equal(new Vector3(2, 0, 7), GameObject.Find("Truck").transform.position);
+			Assert.Equal(Vector3.right, GameObject.Find("Truck").transform.forward);
 			Transform level = controller.levels[1].transform;
 			Assert.Same(level.GetChild(0).gameObject, controller.getCurrentWaypoint());
 			Assert.False(level.GetChild(2).gameObject.activeSelf);

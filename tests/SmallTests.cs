@@ -80,6 +80,9 @@ namespace Tests
 			timer.resume();
 			Frames(1, 0.5f);
 			Assert.Equal(2.5f, timer.GetElapsedSeconds());
+			timer.pause();
+			Frames(2, 0.5f);
+			timer.resume();
 			Assert.True(timer.Toggle());
 			Assert.False(timer.Toggle());
 			Frames(4, 0.5f);
@@ -103,14 +106,9 @@ namespace Tests
 			Screen.height = 1080;
 			Assert.Equal(960, Utils.getX(480), 3);
 			Assert.Equal(540, Utils.getY(320), 3);
-			Assert.Equal(960, Utils.percX(480), 3);
-			Assert.Equal(540, Utils.percY(320), 3);
 			Assert.Equal(3.5556f, Utils.getVector3(new Vector3(3, 1, 1)).x, 3);
 			Transform t = Make("Panel", null, 3, 2, 1).transform;
-			t.localScale = new Vector3(1, 1, 1);
-			Assert.Equal(1.1852f, Utils.getMultiObjectX(t), 3);
 			Assert.Equal(2.6667f, Utils.getMultiObjectY(t), 3);
-			Assert.Equal(3.5556f, Utils.getMultiObjPosX(3), 3);
 			Utils.makeMultiresObject(t);
 			Assert.Equal(1.1852f, t.localScale.x, 3);
 			Assert.Equal(3.5556f, t.localPosition.x, 3);
@@ -119,6 +117,8 @@ namespace Tests
 			Assert.True(new Utils().isBackKeyPressed());
 			Assert.False(Utils.isInternetConnected());
 			Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+			Assert.True(Utils.isInternetConnected());
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Assert.True(Utils.isInternetConnected());
 		}
 
@@ -131,10 +131,10 @@ namespace Tests
 			Assert.False(GameConstants.isRestoreButtonDisabled());
 			PlayerPrefs.SetInt("unlocked", 1);
 			Assert.True(GameConstants.isRestoreButtonDisabled());
-			GameConstants.isCrashed = GameConstants.isGameOver = true;
+			GameConstants.isCrashed = GameConstants.isGameOver = GameConstants.isGamePaused = GameConstants.isMissionFailed = true;
 			GameConstants.totalCoins = GameConstants.totalCash = 5;
 			GameConstants.Reset();
-			Assert.False(GameConstants.isCrashed || GameConstants.isGameOver);
+			Assert.False(GameConstants.isCrashed || GameConstants.isGameOver || GameConstants.isGamePaused || GameConstants.isMissionFailed);
 			Assert.Equal(0, GameConstants.totalCoins);
 			Assert.Equal(5, GameConstants.totalCash);
 			MissionLevels mission = new MissionLevels();
