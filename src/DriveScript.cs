@@ -85,9 +85,9 @@ public class DriveScript : MonoBehaviour
 		// e.g. 1 * 10 * 1 = 10 motor torque.
 		power = accelerator * enginePower * engineStart;
 		Debug.Log (enginePower);
-		// 7 is the integer value of the Windows player platform in this Unity version; keyboard
+		// 7 and 2 are the integer values of the Windows editor and player platforms; keyboard
 		// input then overrides the accelerator-based power.
-		if( Platform == 7)  //only for windows
+		if( Platform == 7 || Platform == 2)  //only for windows
 		{
 			power = Input.GetAxis("Vertical") * enginePower;
 			steer= Input.GetAxis("Horizontal") * maxSteer;

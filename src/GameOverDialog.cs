@@ -7,6 +7,7 @@ public class GameOverDialog : MonoBehaviour {
 	GameObject caption_failed,caption_levelcomplete;
 
 	GameObject timeupObject;
+	Vector3 homeScale, restartScale, nextScale;
 	/// <summary>
 	/// timeupObject is null until Start runs, so the first enable, before Start, skips the button
 	/// reset.
@@ -22,6 +23,9 @@ public class GameOverDialog : MonoBehaviour {
 		HomeButton = transform.FindChild("MenuButton").GetComponent<DialogButton>();
 		RestartButton = transform.FindChild("RestartButton").GetComponent<DialogButton>();
 		NextButton = transform.FindChild("NextButton").GetComponent<DialogButton>();
+		homeScale = HomeButton.transform.localScale;
+		restartScale = RestartButton.transform.localScale;
+		nextScale = NextButton.transform.localScale;
 
 		caption_failed = transform.FindChild ("caption_failed").gameObject;
 		caption_levelcomplete = transform.FindChild ("caption_levelcomplete").gameObject;
@@ -86,14 +90,14 @@ public class GameOverDialog : MonoBehaviour {
 	public void ShowLevelFailed(int state,GameObject targetObject)
 	{
 
-		// State 1 plays the time-up animation without showing the dialog or pausing time; other
-		// states pause the game with timeScale zero.
+		// State 1 plays the time-up animation, then timeoncomplete shows the dialog and pauses;
+		// other states pause the game with timeScale zero at once.
 		if(state==1){
 			timeupObject.SetActive(true);
 			Vector3 temp= timeupObject.transform.localScale;
 			timeupObject.transform.eulerAngles=Vector3.zero;
 			iTween.PunchScale(timeupObject,iTween.Hash("x",temp.x,"y",temp.y,"z",1,"time",1f));
-			iTween.ScaleTo(timeupObject,iTween.Hash("x",0,"y",0,"z",1,"time",0.6f,"delay",2,"easetype",iTween.EaseType.easeInBack));
+			iTween.ScaleTo(timeupObject,iTween.Hash("x",0,"y",0,"z",1,"time",0.6f,"delay",2,"easetype",iTween.EaseType.easeInBack,"oncomplete","timeoncomplete","oncompletetarget",gameObject));
 		}
 		else{
 		caption_failed.SetActive (true);
@@ -112,14 +116,19 @@ public class GameOverDialog : MonoBehaviour {
 		caption_failed.SetActive (true);
 		caption_levelcomplete.SetActive (false);
 		transform.gameObject.SetActive(true);
+		Time.timeScale = 0.0f;
 			}
 	void AnimateButtons()
 	{		
 		
-		// Zero scale hides the buttons; they stay invisible until something scales them back up.
+		// The buttons start at zero scale and grow back to their own, in real time as the game may
+		// be paused.
 		HomeButton.transform.localScale = new Vector3(0.0f,0.0f,1);
 		RestartButton.transform.localScale = new Vector3(0.0f,0.0f,1);
 		NextButton.transform.localScale = new Vector3(0.0f,0.0f,1);
+		iTween.ScaleTo(HomeButton.gameObject,iTween.Hash("x",homeScale.x,"y",homeScale.y,"time",0.5f,"ignoretimescale",true));
+		iTween.ScaleTo(RestartButton.gameObject,iTween.Hash("x",restartScale.x,"y",restartScale.y,"time",0.5f,"ignoretimescale",true));
+		iTween.ScaleTo(NextButton.gameObject,iTween.Hash("x",nextScale.x,"y",nextScale.y,"time",0.5f,"ignoretimescale",true));
 	}
 	
 }

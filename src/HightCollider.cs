@@ -15,8 +15,8 @@ public class HightCollider : MonoBehaviour
     {
         //if the jump collider reaches 
         isHightReached = true;
-        // The entering collider must have a parent, or this throws.
-        if (collider.gameObject.transform.parent.gameObject.name == string.Empty)
+        // A collider on a root object has no parent and is not checked.
+        if (collider.gameObject.transform.parent != null && collider.gameObject.transform.parent.gameObject.name == string.Empty)
         {
             Debug.Log("Monster Truck Collided");
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -78,6 +79,8 @@ public class HudCameraScript : MonoBehaviour {
 	public TargetObjectives tObjectives;
 	private bool raceIsOn;
 	private RaycastHit hit;
+	// The control each finger last pressed (-1 for the mouse), which its release ends.
+	private Dictionary<int, RaycastHit> pressedHits = new Dictionary<int, RaycastHit>();
 	private Ray myRay;
 	private Ray ray;
 	private Touch touch;
@@ -225,13 +228,13 @@ public class HudCameraScript : MonoBehaviour {
 				ray = HudCamera.ScreenPointToRay (Input.mousePosition);
 				if (Physics.Raycast (ray, out hit)) {
 					touchBegainFunctions (hit);
+					pressedHits[-1] = hit;
 				}
 			}
 
 			if (Input.GetMouseButtonUp (0)) {
-				// The release raycast reuses the ray from the last frame the button was held, so a
-				// release ends the control that was pressed.
-				if (Physics.Raycast (ray, out hit)) {
+				// A release ends the control that was last pressed, wherever the pointer is now.
+				if (pressedHits.TryGetValue (-1, out hit) && pressedHits.Remove (-1)) {
 					touchEndFunctions (hit);
 				}
 			}
@@ -247,14 +250,16 @@ public class HudCameraScript : MonoBehaviour {
 				
 				if (Physics.Raycast (ray, out hit)) {
 					if (touch.phase == TouchPhase.Began) {				
+						pressedHits[touch.fingerId] = hit;
 						touchBegainFunctions (hit);				
 						if (!isPause) {
 							BtnFunctions (hit);
 						}
 					}
-					if (touch.phase == TouchPhase.Ended) {					
-						touchEndFunctions (hit);
-					} 
+				} 
+				// A touch's end releases the control its finger pressed, wherever it is lifted.
+				if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && pressedHits.TryGetValue (touch.fingerId, out hit) && pressedHits.Remove (touch.fingerId)) {					
+					touchEndFunctions (hit);
 				} 
 			}
 

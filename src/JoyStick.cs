@@ -64,7 +64,7 @@ public class JoyStick : MonoBehaviour {
 						}
 					}
 					
-					if (Input.GetTouch(i).phase == TouchPhase.Ended){ 
+					if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled){ 
 						Debug.Log("in touch end");
 						if(Input.GetTouch(i).fingerId == fingerId){
 							OnMouseUpEvent(Input.GetTouch(i).position);

@@ -47,7 +47,7 @@ public class Way_Points : MonoBehaviour
     public bool isCustomStart = false;
     bool follow = true;
     
-    void start()
+    void Start()
     {
         follow = false;
         Debug.Log("TrainWayPointFollow starts");
@@ -108,17 +108,16 @@ public class Way_Points : MonoBehaviour
             currentNodeIndex++;
             objectToMoveTowards = path.nodes[currentNodeIndex];
         }
-        // The reset happens as soon as the index becomes the last one, so the object heads back to
+        // The reset happens once the object is within 2 units of the last node, so it heads back to
         // node 0.
-        if (path.isCircular && (path.nodes.Length - 1 == currentNodeIndex))
+        if (path.isCircular && (path.nodes.Length - 1 == currentNodeIndex) && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2)
         {
             currentNodeIndex = 0;
             objectToMoveTowards = path.nodes[currentNodeIndex];
             currentNodeTrasform = path.nodes[currentNodeIndex];
         }
-        // After the circular reset above, this is normally reached only on non-circular paths, and
-        // then every frame at the end.
-        if (path.nodes.Length - 1 == currentNodeIndex)
+        // Only on non-circular paths, and then every frame at the end.
+        if (!path.isCircular && path.nodes.Length - 1 == currentNodeIndex)
         {
 
             this.gameObject.animation.Play();

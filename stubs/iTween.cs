@@ -1,6 +1,7 @@
 // Stand-in for the iTween tweening plug-in, which no registry serves: ScaleTo, MoveTo and
 // PunchScale as a component on the target that waits "delay", tweens the named axes over "time"
-// (scaled time, linear easing), sets the exact end value and sends "oncomplete".
+// (scaled time unless "ignoretimescale", linear easing), sets the exact end value and sends
+// "oncomplete".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,7 +45,8 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		elapsed += Time.deltaTime;
+		object real;
+		elapsed += args.TryGetValue("ignoretimescale", out real) && (bool)real ? Time.unscaledDeltaTime : Time.deltaTime;
 		float delay = Get("delay", 0), time = Get("time", 1);
 		if (elapsed < delay) return;
 		if (!begun)

@@ -15,11 +15,11 @@ namespace Tests
 			return Script<PathWay>(path, p => p.isCircular = circular);
 		}
 
-		static Way_Points Follower(string name, PathWay path)
+		static Way_Points Follower(string name, PathWay path, int start = 0)
 		{
 			GameObject go = Make(name);
 			go.AddComponent<Animation>();
-			return Script<Way_Points>(go, w => { w.path = path; w.objectToMoveTowards = path.transform.GetChild(0); w.speed = 50; w.turnSpeed = 50; });
+			return Script<Way_Points>(go, w => { w.path = path; w.objectToMoveTowards = path.transform.GetChild(start); w.isCustomStart = true; w.speed = 50; w.turnSpeed = 50; });
 		}
 
 		[Fact]
@@ -39,15 +39,19 @@ namespace Tests
 		{
 			PathWay path = Path(true);
 			Way_Points train = Follower("Train", path);
-			bool seenSecond = false, backToFirst = false;
+			bool seenLast = false, backToFirst = false;
 			for (int i = 0; i < 40; i++)
 			{
 				Frames(1);
-				Assert.NotEqual(2, train.currentNodeIndex);
-				seenSecond |= train.currentNodeIndex == 1;
-				backToFirst |= seenSecond && train.objectToMoveTowards.name == "n0";
+				seenLast |= train.currentNodeIndex == 2;
+				backToFirst |= seenLast && train.objectToMoveTowards.name == "n0";
 			}
 			Assert.True(backToFirst);
+			Way_Points bus = Follower("Bus", path, 1), idle = Follower("Idle", path);
+			idle.isCustomStart = false;
+			Frames(1);
+			Assert.Equal(1, bus.currentNodeIndex);
+			Assert.Equal(Vector3.zero, idle.transform.position);
 			train.setNewPath(path);
 			Vector3 at = train.transform.position;
 			Frames(5);

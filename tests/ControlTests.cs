@@ -46,6 +46,10 @@ namespace Tests
 			Input.SetTouches(new Touch { fingerId = 2, position = away, phase = TouchPhase.Ended });
 			Frames(1);
 			Assert.Equal(Vector3.zero, stick.GetPosition());
+			Fingers(TouchPhase.Began, stick.gameObject);
+			Input.SetTouches(new Touch { position = away, phase = TouchPhase.Moved }, new Touch { phase = TouchPhase.Canceled });
+			Frames(1);
+			Assert.Equal(Vector3.zero, stick.GetPosition());
 		}
 
 		[Fact]

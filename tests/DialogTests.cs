@@ -55,8 +55,7 @@ namespace Tests
 			Assert.True(timeup.transform.localScale.x > 1);
 			Frames(115);
 			Assert.Equal(new Vector3(0, 0, 1), timeup.transform.localScale);
-			dialog.timeoncomplete();
-			Assert.True(dialog.gameObject.activeSelf && Shown(dialog, "caption_failed"));
+			Assert.True(dialog.gameObject.activeSelf && Shown(dialog, "caption_failed") && Time.timeScale == 0);
 			dialog.Disable();
 			Assert.False(Shown(dialog, "MenuButton") || Shown(dialog, "RestartButton"));
 			dialog.Enable();
@@ -64,6 +63,8 @@ namespace Tests
 			dialog.SetActive(false);
 			dialog.SetActive(true);
 			Assert.Equal(new Vector3(0, 0, 1), dialog.HomeButton.transform.localScale);
+			Frames(25);
+			Assert.Equal(Vector3.one, dialog.HomeButton.transform.localScale);
 		}
 
 		[Fact]

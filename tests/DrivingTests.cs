@@ -32,6 +32,10 @@ namespace Tests
 			Frames(1);
 			Assert.Equal(0, Wheel(truck, 3).brakeTorque);
 			Assert.False(truck.tailLights.activeSelf);
+			Application.platform = RuntimePlatform.WindowsPlayer;
+			truck = Truck();
+			Frames(1);
+			Assert.Equal(10, Wheel(truck, 2).motorTorque);
 		}
 
 		[Fact]

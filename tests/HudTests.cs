@@ -96,7 +96,8 @@ namespace Tests
 			Mouse(hud.breakButton, false);
 			Mouse(hud.right_btn, true);
 			Assert.Equal(truck.maxSteer, truck.steer);
-			Mouse(hud.right_btn, false);
+			Mouse(hud.levelStrip, true);
+			Mouse(hud.levelStrip, false);
 			Assert.Equal(0, truck.steer);
 			Mouse(hud.nitroButton, true);
 			Assert.True(truck.nos);
@@ -118,8 +119,11 @@ namespace Tests
 			hud.hudObj.SetActive(true);
 			Fingers(TouchPhase.Began, hud.left_btn);
 			Assert.Equal(-hud.vControl.maxSteer, hud.vControl.steer);
-			Fingers(TouchPhase.Ended, hud.left_btn);
+			Fingers(TouchPhase.Ended, hud.levelStrip);
 			Assert.Equal(0, hud.vControl.steer);
+			Fingers(TouchPhase.Began, hud.fwd_btn);
+			Fingers(TouchPhase.Canceled, hud.fwd_btn);
+			Assert.Equal(0, hud.vControl.accelerator);
 			Fingers(TouchPhase.Began, hud.pauseButton);
 			Assert.True(hud.isPause && hud.pauseMenu.activeSelf);
 		}
