@@ -30,7 +30,7 @@ public class DriveScript : MonoBehaviour
 	RaycastHit hit ;
 	Ray myRay ;
 	GameObject hudCameraObj ; 
-	int Platform ;
+	RuntimePlatform Platform ;
 	GameObject gameplay;
 
 
@@ -38,7 +38,7 @@ public class DriveScript : MonoBehaviour
 	void  Start (){
 		enginePower= 10;
 		CenterOfMass = centerOfMass_; 
-		Platform = ( int )Application.platform;
+		Platform = Application.platform;
 
 		hudCameraObj = GameObject.Find ("Hud Camera");
 		for (int i=0; i < frontWheels.Length; i++)
@@ -85,9 +85,8 @@ public class DriveScript : MonoBehaviour
 		// e.g. 1 * 10 * 1 = 10 motor torque.
 		power = accelerator * enginePower * engineStart;
 		Debug.Log (enginePower);
-		// 7 and 2 are the integer values of the Windows editor and player platforms; keyboard
-		// input then overrides the accelerator-based power.
-		if( Platform == 7 || Platform == 2)  //only for windows
+		// On the Windows editor and player, keyboard input overrides the accelerator-based power.
+		if( Platform == RuntimePlatform.WindowsEditor || Platform == RuntimePlatform.WindowsPlayer)  //only for windows
 		{
 			power = Input.GetAxis("Vertical") * enginePower;
 			steer= Input.GetAxis("Horizontal") * maxSteer;
