@@ -110,9 +110,10 @@ public class MissionStatDialog : MonoBehaviour {
 		gameObject.SetActive(true);
 		CurrentObjectiveSprite.SetActive(true);
 		
-		// Chain: this 0.4 s shrink calls F1, F1 waits 1 s and moves up for 1 s, then F2 shows the
-		// next sprite; OnCompleteEvent arrives about 5.4 s after this call.
-		iTween.ScaleTo(CurrentObjectiveSprite, iTween.Hash("x", CurrentObjectiveSpriteScaleOld.x - 0.1f, "y", CurrentObjectiveSpriteScaleOld.y - 0.1f, "time", 0.4f, "easetype", iTween.EaseType.easeOutBounce, "oncomplete", "F1", "oncompletetarget", this.gameObject));
+		// Chain: this 0.4 s shrink calls ShowTickAndRaiseCurrent, which waits 1 s and moves up for
+		// 1 s, then ShowNextObjectiveSprite shows the next sprite; OnCompleteEvent arrives about
+		// 5.4 s after this call.
+		iTween.ScaleTo(CurrentObjectiveSprite, iTween.Hash("x", CurrentObjectiveSpriteScaleOld.x - 0.1f, "y", CurrentObjectiveSpriteScaleOld.y - 0.1f, "time", 0.4f, "easetype", iTween.EaseType.easeOutBounce, "oncomplete", "ShowTickAndRaiseCurrent", "oncompletetarget", this.gameObject));
 		
 		text_next.text = NextObjectiveText;
 		text_current.text = currentObjectiveText;
@@ -127,9 +128,9 @@ public class MissionStatDialog : MonoBehaviour {
 		gameObject.SetActive(true);
 		CurrentObjectiveSprite.SetActive(true);
 		
-		// Ends in F3, which finishes by about 2.4 s, before the 3 s timer started below raises the
-		// event.
-		iTween.ScaleTo(CurrentObjectiveSprite, iTween.Hash("x", CurrentObjectiveSpriteScaleOld.x - 0.1f, "y", CurrentObjectiveSpriteScaleOld.y - 0.1f, "time", 0.4f, "easetype", iTween.EaseType.easeOutBounce, "oncomplete", "F3", "oncompletetarget", this.gameObject));
+		// Ends in ShrinkAndRaiseCurrent, which finishes by about 2.4 s, before the 3 s timer started
+		// below raises the event.
+		iTween.ScaleTo(CurrentObjectiveSprite, iTween.Hash("x", CurrentObjectiveSpriteScaleOld.x - 0.1f, "y", CurrentObjectiveSpriteScaleOld.y - 0.1f, "time", 0.4f, "easetype", iTween.EaseType.easeOutBounce, "oncomplete", "ShrinkAndRaiseCurrent", "oncompletetarget", this.gameObject));
 		
 		text_current.text = currentObjectiveText;
 		
@@ -147,23 +148,23 @@ public class MissionStatDialog : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// F1, F2 and F3 are called by name from iTween oncomplete strings; renaming any of them breaks
+	/// These three are called by name from iTween oncomplete strings; renaming any of them breaks
 	/// the chain.
 	/// </summary>
-	public void F1(){
+	public void ShowTickAndRaiseCurrent(){
 		TickSprite.SetActive(true);
 		iTween.ScaleTo(TickSprite, iTween.Hash("x", 1f, "y", 1f, "time", 0.4f, "easetype", iTween.EaseType.easeInOutBounce));
-		iTween.MoveTo(CurrentObjectiveSprite, iTween.Hash("y", CurrentObjectiveSpritePositionOld.y + 1.5f, "time", 1f, "delay", 1, "easetype", iTween.EaseType.easeOutBack, "oncomplete", "F2", "oncompletetarget", this.gameObject));
+		iTween.MoveTo(CurrentObjectiveSprite, iTween.Hash("y", CurrentObjectiveSpritePositionOld.y + 1.5f, "time", 1f, "delay", 1, "easetype", iTween.EaseType.easeOutBack, "oncomplete", "ShowNextObjectiveSprite", "oncompletetarget", this.gameObject));
 	}
 	
-	public void F2(){
+	public void ShowNextObjectiveSprite(){
 		NextObjectiveSprite.SetActive(true);
 		iTween.ScaleTo(NextObjectiveSprite, iTween.Hash("x", NextObjectiveSpriteScaleOld.x - 0.1f, "y", NextObjectiveSpriteScaleOld.y - 0.1f, "time", 0.7f, "easetype", iTween.EaseType.easeInOutElastic));
 		StartCoroutine(Complete(3));
 		objectiveAudioSource.PlayOneShot(objectiveSoundClip);
 	}
 	
-	public void F3(){
+	public void ShrinkAndRaiseCurrent(){
 		iTween.ScaleTo(CurrentObjectiveSprite, iTween.Hash("x", 0.5f, "y", 0.5f, "time", 0.4f, "easetype", iTween.EaseType.easeInOutBounce));
 		iTween.MoveTo(CurrentObjectiveSprite, iTween.Hash("y", CurrentObjectiveSpritePositionOld.y + 1.5f, "time", 1f, "delay", 1, "easetype", iTween.EaseType.easeOutBack));
 		
