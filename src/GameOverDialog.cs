@@ -94,9 +94,9 @@ public class GameOverDialog : MonoBehaviour {
 		// other states pause the game with timeScale zero at once.
 		if(state==1){
 			timeupObject.SetActive(true);
-			Vector3 temp= timeupObject.transform.localScale;
+			Vector3 timeupScale= timeupObject.transform.localScale;
 			timeupObject.transform.eulerAngles=Vector3.zero;
-			iTween.PunchScale(timeupObject,iTween.Hash("x",temp.x,"y",temp.y,"z",1,"time",1f));
+			iTween.PunchScale(timeupObject,iTween.Hash("x",timeupScale.x,"y",timeupScale.y,"z",1,"time",1f));
 			iTween.ScaleTo(timeupObject,iTween.Hash("x",0,"y",0,"z",1,"time",0.6f,"delay",2,"easetype",iTween.EaseType.easeInBack,"oncomplete","timeoncomplete","oncompletetarget",gameObject));
 		}
 		else{

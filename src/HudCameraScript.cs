@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs the in-game HUD. It maps touch or mouse raycasts to BikeControl inputs, counts down the
+/// Runs the in-game HUD. It maps touch or mouse raycasts to DriveScript inputs, counts down the
 /// level clock and lives, and loads "Game Over" on timeout, crash or completion.
 /// </summary>
 public class HudCameraScript : MonoBehaviour {
@@ -386,9 +386,6 @@ public class HudCameraScript : MonoBehaviour {
 			mytime = mytime - Time.deltaTime;
 		
 			// With totalTime 60 and mytime 30, the time bar is scaled to 0.5.
-			float timevalue = (mytime / totalTime);
-
-			float temp = timevalue - 0.86625f;
 			if (!gameOver) 
 			{
 				timeBarValue = ((mytime-Time.deltaTime) / totalTime);

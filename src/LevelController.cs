@@ -50,9 +50,9 @@ public class LevelController : MonoBehaviour {
         initLevels();
         // currentLevel is 1-based: level N is child N-1. Every level object needs a child named
         // "StartPosition".
-        Transform temp = levels[currentLevel - 1].transform.FindChild("StartPosition");
-        hudCameraScript.Truck.transform.position = temp.transform.position;
-        hudCameraScript.Truck.transform.rotation = temp.transform.rotation;
+        Transform startPosition = levels[currentLevel - 1].transform.FindChild("StartPosition");
+        hudCameraScript.Truck.transform.position = startPosition.position;
+        hudCameraScript.Truck.transform.rotation = startPosition.rotation;
         Debug.Log("" + loadingLevels[currentLevel -1]);
         Debug.Log("" + hudCameraScript.Truck.name);
     }

@@ -57,7 +57,7 @@ public class Passenger : MonoBehaviour {
 
 		if (starWalking) {
 
-			Vector3 pos1 = new Vector3(transform.position.x, transform.position.y + 2.5f, transform.position.z);
+			Vector3 rayOrigin = new Vector3(transform.position.x, transform.position.y + 2.5f, transform.position.z);
 
 			if(target!= null)
 			{
@@ -66,9 +66,9 @@ public class Passenger : MonoBehaviour {
 
 			// The ray starts 2.5 units above the feet and reaches 20 units, so a car farther than
 			// 20 never draws the passenger closer.
-			RaycastHit[] hits = Physics.RaycastAll(pos1, transform.TransformDirection(Vector3.forward), 20);
+			RaycastHit[] hits = Physics.RaycastAll(rayOrigin, transform.TransformDirection(Vector3.forward), 20);
 			
-			Debug.DrawRay(pos1, transform.TransformDirection(Vector3.forward) * 20);
+			Debug.DrawRay(rayOrigin, transform.TransformDirection(Vector3.forward) * 20);
 			
 			for (var i = 0; i< hits.Length; i++) {
 				if(hits[i].collider.tag == "CarCollider")

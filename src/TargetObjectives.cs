@@ -34,15 +34,13 @@ public class TargetObjectives : MonoBehaviour
         // children null.
         if (currentLevel > 0 && currentLevel <= transform.childCount)
         {
-            GameObject temp = null;
-
-            temp = transform.GetChild(currentLevel - 1).gameObject;
-            temp.SetActive(true);
-            childrenCount = temp.transform.childCount;
+            GameObject levelObjectives = transform.GetChild(currentLevel - 1).gameObject;
+            levelObjectives.SetActive(true);
+            childrenCount = levelObjectives.transform.childCount;
             children = new GameObject[childrenCount];
             for (int i = 0; i < childrenCount; i++)
             {
-                children[i] = temp.transform.GetChild(i).gameObject;
+                children[i] = levelObjectives.transform.GetChild(i).gameObject;
             }
         }
     }

@@ -13,10 +13,10 @@ public class PathWay : MonoBehaviour
         // GetComponentsInChildren also returns this object's own Transform, which the code takes
         // as the first entry and skips, so only children become nodes. With no children, nodes is
         // empty.
-        Transform[] T=GetComponentsInChildren<Transform>() as Transform[];
-        nodes = new Transform[T.Length - 1];
+        Transform[] transforms=GetComponentsInChildren<Transform>();
+        nodes = new Transform[transforms.Length - 1];
         for (int i = 0; i < nodes.Length; i++) {
-            nodes[i] = T[i + 1];
+            nodes[i] = transforms[i + 1];
         }
 
    }
@@ -91,8 +91,8 @@ public class Way_Points : MonoBehaviour
                                                 Quaternion.LookRotation(objectToMoveTowards.position - transform.position), step);
             // Because of the clamp, the object moves at most one unit per frame, whatever speed
             // is.
-            float step2 = Mathf.Clamp01(speed * Time.deltaTime);
-            transform.position += transform.forward * step2;
+            float moveStep = Mathf.Clamp01(speed * Time.deltaTime);
+            transform.position += transform.forward * moveStep;
 
             Debug.DrawLine(transform.position, objectToMoveTowards.position, Color.cyan);
             checkAndChangeNextNode();
